@@ -54,6 +54,7 @@ public class CarDrive : MonoBehaviour
                 }
                 else
                 {//Endless Map
+                    PlayArea.instance.Achieve();
                     // World yaw is used here, where level maps take yaw relative to the parent.
                     RotateValue = other.transform.eulerAngles.y;
 

@@ -31,7 +31,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		}
 	}
 
-	private string base_urlget ="https://docs.google.com/spreadsheets/d/e/YOUR_SHEET_ID/pub?output=tsv";
+	public string base_urlget ="https://docs.google.com/spreadsheets/d/e/YOUR_SHEET_ID/pub?output=tsv";
 
      private string MainString;
 

@@ -404,6 +404,8 @@ public class PlayArea : MonoBehaviour
 
     public void GameCrashed()
     {
+        noOfCrashed++;
+
         if (crashed == 0)
         {
             AudioListener.volume = 0;
