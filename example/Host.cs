@@ -15,24 +15,22 @@ using Object = UnityEngine.Object;
 
 public static class Host
 {
-    // The scene's objects, filled while inactive and activated together once all are built.
-    static List<GameObject> made = new List<GameObject>();
     static string sheet;
     static GameObject fireworks;
     static List<(FieldInfo, object)> initial;
 
     /// <summary>
-    /// Starts the program afresh, as a launch on the device does, and loads "Loading_Start".
+    /// Starts the program, as a launch on the device does, and loads "Loading_Start".
     /// A given sheet address replaces the marketing sheet's (base_urlget).
     /// </summary>
     public static string Start(string sheetUrl = null)
     {
-        // Every static of the game and the engine goes back to its value at launch; a collection
-        // or service object is made anew.
+        // Every static of the game and the engine goes back to its value at launch, a collection
+        // or service object made anew; only what PlayerPrefs saved stays, as on the device.
         initial ??= new[] { typeof(Splash), typeof(GameObject) }.SelectMany(t => t.Assembly.GetTypes())
             .Where(t => !t.Name.StartsWith("<") && !t.ContainsGenericParameters)
             .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToList();
+            .Where(f => !f.IsLiteral && !f.IsInitOnly && f.DeclaringType != typeof(PlayerPrefs)).Select(f => (f, f.GetValue(null))).ToList();
         foreach (var (field, value) in initial)
             field.SetValue(null, value == null || value is string || value.GetType().IsValueType ? value : Activator.CreateInstance(value.GetType(), true));
         sheet = sheetUrl;
@@ -117,20 +115,10 @@ public static class Host
         return g;
     }
 
-    // A scene object, inactive until the whole scene is built.
-    static GameObject Obj(string name, GameObject parent = null, bool active = true)
-    {
-        var g = Part(name, parent);
-        g.SetActive(false);
-        if (active) made.Add(g);
-        return g;
-    }
-
-    static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Obj(name, parent).AddComponent<T>();
+    static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Part(name, parent).AddComponent<T>();
 
     static void Build(Scene scene)
     {
-        made.Clear();
         Add<Fading>("Fade");
         switch (scene.name)
         {
@@ -147,13 +135,12 @@ public static class Host
                 BuildPlayArea();
                 break;
         }
-        foreach (var g in made) g.SetActive(true);
     }
 
     static void BuildMenu()
     {
         // Kept across scenes; a reload brings copies that destroy themselves.
-        var sound = Obj("forSound");
+        var sound = Part("forSound");
         var bg = sound.AddComponent<BGSound>();
         sound.AddComponent<AudioListener>();
         bg.BackGroundSound = sound.AddComponent<AudioSource>();
@@ -163,7 +150,7 @@ public static class Host
         bg.StarSound = sound.AddComponent<AudioSource>();
         bg.Victory = sound.AddComponent<AudioSource>();
         var ads = Add<GoogleMobileAdsDemoScript>("AdsManager");
-        var canvas = Obj("Canvas", ads.gameObject);
+        var canvas = Part("Canvas", ads.gameObject);
         canvas.AddComponent<Canvas>();
         ads.TryAgain = Add<Animation>("TryAgain", canvas);
         if (sheet != null) ads.base_urlget = sheet;
@@ -175,8 +162,8 @@ public static class Host
         menu.Congrats = Add<Animation>("Congrats");
         menu.EarnText = Add<Text>("EarnText");
         menu.coinsText = Add<Text>("Coins");
-        menu.Cars = Enumerable.Range(0, 3).Select(i => Obj("Car_" + i)).ToArray();
-        menu.carLock = Obj("Lock");
+        menu.Cars = Enumerable.Range(0, 3).Select(i => Part("Car_" + i)).ToArray();
+        menu.carLock = Part("Lock");
         for (int n = 1; n <= 45; n++) Add<SelectLevel>("Level " + n).LevelNo = n;
 
         var ui = Add<RectTransform>("UI");
@@ -210,22 +197,19 @@ public static class Host
         p.distanceText = Add<Text>("Distance");
         p.Resume = Add<Button>("Resume");
         p.Refuel = Add<Button>("Refuel");
-        p.Level_Object = Obj("Level");
-        p.cashObject = Obj("CashObject");
-        p.distanceObject = Obj("DistanceObject");
+        p.Level_Object = Part("Level");
+        p.cashObject = Part("CashObject");
+        p.distanceObject = Part("DistanceObject");
         p.CarPositions = Enumerable.Range(0, 45).Select(i => new Vector3(i, 0.6f, -10)).ToArray();
         p.CarRotations = Enumerable.Range(0, 45).Select(i => new Vector3(0, i, 0)).ToArray();
         p.RewardPoints = Enumerable.Range(0, 45).Select(i => 300 + 60 * i).ToArray();
         p.Map_SavePoints = Enumerable.Range(1, 45).Select(n =>
         {
-            var points = Obj("SavePoints_" + n, null, false);
+            var points = Part("SavePoints_" + n);
+            points.SetActive(false);
             for (int k = 1; k <= 2; k++)
             {
-                var w = Obj("Waypoint", points);
-                w.tag = "Waypoint";
-                w.transform.localPosition = new Vector3(n, 0, 60 * k);
-                w.transform.localEulerAngles = new Vector3(0, 10 * k, 0);
-                w.AddComponent<Collider>();
+                Trigger("Waypoint", points, new Vector3(n, 0, 60 * k), 10 * k);
             }
             return points;
         }).ToArray();

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.SceneManagement: a load takes effect on the next frame; every object
-// not kept by DontDestroyOnLoad is destroyed, then sceneLoaded lets the host build the scene.
+// not kept by DontDestroyOnLoad is destroyed, then sceneLoaded lets the host build the scene,
+// whose objects wake once all of them are there.
 using System;
 using System.Linq;
 
@@ -13,6 +14,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static string active = "", pending;
+        internal static bool building;
         public static event Action<Scene> sceneLoaded;
 
         public static Scene GetActiveScene() => new Scene { name = active };
@@ -29,8 +31,12 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             active = pending;
             pending = null;
-            foreach (var g in GameObject.all.Where(g => g.transform.parent == null && !g.keep && !g.asset).ToArray()) g.Kill();
+            foreach (var g in GameObject.roots.Where(g => !g.keep && !g.asset).ToArray()) g.Kill();
+            // The new scene's objects wake together once the host has built them all.
+            building = true;
             sceneLoaded?.Invoke(new Scene { name = active });
+            building = false;
+            foreach (var g in GameObject.roots.ToArray()) if (g.activeInHierarchy) g.Wake();
         }
     }
 }

@@ -38,8 +38,10 @@ namespace UnityEngine
                 Vector3 p = position;
                 Quaternion r = rotation;
                 parentT?.children.Remove(this);
+                if (parentT == null) GameObject.roots.Remove(gameObject);
                 parentT = value;
                 value?.children.Add(this);
+                if (value == null) GameObject.roots.Add(gameObject);
                 position = p;
                 rotation = r;
             }
