@@ -444,7 +444,6 @@ public class JobTests
     public void J19_MapEffectsMoveAndPauseOnTheirOwnClocks()
     {
         Race();
-        var map = GameObject.Find("Level_2(Clone)");
         var fire = GameObject.Find("Level_2(Clone)/Fire").GetComponent<CapsuleCollider>();
         var gas = RCC_MobileButtons.instance.gasButton;
         var body = GameObject.Find("Car_0(Clone)/Body").GetComponent<Car_Body>();
