@@ -77,6 +77,20 @@ public static class Host
         var s = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + "\n");
         foreach (var t in Object.FindObjectsOfType<Text>()) s.Append($"text {t.name}: {t.text}\n");
         foreach (var a in Object.FindObjectsOfType<Animation>().Where(a => a.clip != null)) s.Append($"played {a.name}: {a.clip}\n");
+        if (Splash.instance)
+        {
+            var shown = Splash.instance.Cars.FirstOrDefault(c => c.activeSelf);
+            s.Append($"car: {shown?.name}{(Splash.instance.carLock.activeSelf ? " locked" : "")}\n");
+        }
+        if (PlayArea.instance && PlayArea.instance.Car)
+        {
+            var car = PlayArea.instance.Car.transform;
+            s.Append($"car: {car.name} at {car.position} yaw {car.eulerAngles.y:0.##}\n");
+        }
+        if (PlayArea.instance)
+            foreach (var chunk in PlayArea.instance.EndlessMaps) s.Append($"chunk {chunk.name}: {chunk.transform.position}\n");
+        var sounds = typeof(BGSound).GetFields().Where(f => BGSound.Instance && f.GetValue(BGSound.Instance) is AudioSource { isPlaying: true }).Select(f => f.Name);
+        if (sounds.Any()) s.Append("sounds: " + string.Join(" ", sounds) + "\n");
         return s.Append("prefs: " + string.Join(" ", PlayerPrefs.All.Select(p => p.Key + "=" + p.Value))).ToString();
     }
 

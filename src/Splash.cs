@@ -29,6 +29,7 @@ public class Splash : MonoBehaviour
     void Start()
     {
         NeedCoinsUpdate();
+        CurrentCar = PlayerPrefs.GetInt("UserCar");
         ShowCar();
 
         // A stored value of 0 means sound is off, as PlayArea reads it.

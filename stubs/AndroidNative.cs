@@ -39,8 +39,17 @@ public class AndroidNotificationManager
 {
     public static AndroidNotificationManager Instance { get; private set; } = new AndroidNotificationManager();
     public List<AndroidNotificationBuilder> scheduled = new List<AndroidNotificationBuilder>();
-    public void CancelAllLocalNotifications() => scheduled.Clear();
-    public void ScheduleLocalNotification(AndroidNotificationBuilder builder) => scheduled.Add(builder);
+    public void CancelAllLocalNotifications()
+    {
+        Debug.Log("Notifications: all cancelled");
+        scheduled.Clear();
+    }
+
+    public void ScheduleLocalNotification(AndroidNotificationBuilder builder)
+    {
+        Debug.Log($"Notifications: scheduled \"{builder.title}\" in {builder.time} s, repeating every {builder.repeatDelay} s");
+        scheduled.Add(builder);
+    }
 }
 
 namespace SA.Common.Util
@@ -55,8 +64,18 @@ namespace SA.Common.Util
 public class GoogleMobileAdBanner
 {
     public bool IsVisible = true;
-    public void Hide() => IsVisible = false;
-    public void Show() => IsVisible = true;
+
+    public void Hide()
+    {
+        Debug.Log("AdMob: banner hidden");
+        IsVisible = false;
+    }
+
+    public void Show()
+    {
+        Debug.Log("AdMob: banner shown");
+        IsVisible = true;
+    }
 }
 
 public class AndroidAdMob
@@ -92,7 +111,11 @@ public class AndroidAdMob
     }
 
     // The banner is shown as soon as it is made.
-    public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size) => banner = new GoogleMobileAdBanner();
+    public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
+    {
+        Debug.Log("AdMob: banner shown");
+        return banner = new GoogleMobileAdBanner();
+    }
 }
 
 // Stand-in for the billing client: it holds no purchase, so the ad-free purchase stays unpaid.

@@ -183,6 +183,10 @@ public class JobTests
         Assert.Equal((1, false, 1), (Pref("Car_1Lock"), Menu.carLock.activeSelf, Pref("UserCar")));
         Do("click SelectLevel.Select 1", "wait 4");
         Assert.Equal("Car_1(Clone)", P.Car.name);
+        Do("enter FinishPoint", "wait 8", "click PlayArea.HomeClick", "wait 3");
+        Assert.Equal((true, false, 1), (Menu.Cars[1].activeSelf, Menu.carLock.activeSelf, Pref("UserCar")));
+        Do("click SelectLevel.Select 2", "wait 4");
+        Assert.Equal("Car_1(Clone)", P.Car.name);
     }
 
     [Fact]
