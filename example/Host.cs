@@ -82,15 +82,17 @@ public static class Host
             var shown = Splash.instance.Cars.FirstOrDefault(c => c.activeSelf);
             s.Append($"car: {shown?.name}{(Splash.instance.carLock.activeSelf ? " locked" : "")}\n");
         }
-        if (PlayArea.instance && PlayArea.instance.Car)
-        {
-            var car = PlayArea.instance.Car.transform;
-            s.Append($"car: {car.name} at {car.position} yaw {car.eulerAngles.y:0.##}\n");
-        }
         if (PlayArea.instance)
+        {
+            var car = PlayArea.instance.Car;
+            if (car) s.Append($"car: {car.name} at {car.transform.position} yaw {car.transform.eulerAngles.y:0.##}\n");
             foreach (var chunk in PlayArea.instance.EndlessMaps) s.Append($"chunk {chunk.name}: {chunk.transform.position}\n");
-        var sounds = typeof(BGSound).GetFields().Where(f => BGSound.Instance && f.GetValue(BGSound.Instance) is AudioSource { isPlaying: true }).Select(f => f.Name);
-        if (sounds.Any()) s.Append("sounds: " + string.Join(" ", sounds) + "\n");
+        }
+        if (BGSound.Instance)
+        {
+            var sounds = typeof(BGSound).GetFields().Where(f => f.GetValue(BGSound.Instance) is AudioSource { isPlaying: true }).Select(f => f.Name).ToList();
+            if (sounds.Count > 0) s.Append("sounds: " + string.Join(" ", sounds) + "\n");
+        }
         return s.Append("prefs: " + string.Join(" ", PlayerPrefs.All.Select(p => p.Key + "=" + p.Value))).ToString();
     }
 
