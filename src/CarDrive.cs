@@ -65,8 +65,9 @@ public class CarDrive : MonoBehaviour
                     else if (!other.gameObject.Equals(oldCheckpoint))
                     {
                         // Only the previous checkpoint is restored, so the one just crossed stays
-                        // hidden.
-                        StartCoroutine("activeCheckpoint", oldCheckpoint);
+                        // hidden. Started without its name, so that one restore's StopCoroutine
+                        // by name does not end another that is still waiting.
+                        StartCoroutine(activeCheckpoint(oldCheckpoint));
                         oldCheckpoint = other.gameObject;
 
                     }

@@ -98,7 +98,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public void OnScheduleLocal()
 	{ 
 		//first you need to create builder for you LN
-		AndroidNotificationBuilder builder = new AndroidNotificationBuilder (SA.Common.Util.IdFactory.NextId, "Extreme Car Racing Impossible Tracks", "Drive Cars and Do amazing stunts with Cars!", 84600);
+		AndroidNotificationBuilder builder = new AndroidNotificationBuilder (SA.Common.Util.IdFactory.NextId, "Extreme Car Racing Impossible Tracks", "Drive Cars and Do amazing stunts with Cars!", 86400);
 		builder.SetRepeating (true); //if you whant to repeat it fro example every day on same time, this line do this trick. 
 
 
@@ -191,6 +191,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             }
         }
 
+        dl.Dispose();
     }
 
 	IEnumerator getTexture()
@@ -444,11 +445,14 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                     Splash.instance.FreeCash.Play("AlertClose");
                 }
 
-                Splash.instance.EarnText.text = "100";
+                if (Splash.instance != null)
+                {
+                    Splash.instance.EarnText.text = "100";
 
-                Splash.instance.Congrats.Play("AlertOpen");
+                    Splash.instance.Congrats.Play("AlertOpen");
 
-                Splash.instance.NeedCoinsUpdate();
+                    Splash.instance.NeedCoinsUpdate();
+                }
 
                 // Clearing EarnCash means the next finished video resumes play unless a caller
                 // sets it back to true.
@@ -691,6 +695,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         {
             Debug.Log("NO Internet Connection...");
         }
+
+        www.Dispose();
     }
 
     public void Request_ChartBoostVideo_Chek_Conn()
@@ -714,6 +720,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         {
             Debug.Log("NO Internet Connection...");
         }
+
+        www.Dispose();
     }
 
 }

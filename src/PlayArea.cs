@@ -137,8 +137,10 @@ public class PlayArea : MonoBehaviour
 
         Level_No.text = PlayerPrefs.GetInt("Level").ToString();
 
-        // Unlike the guarded calls above, this one throws if the ad singleton is missing.
-        GoogleMobileAdsDemoScript.Instance.HideBanner();
+        if (GoogleMobileAdsDemoScript.Instance != null)
+        {
+            GoogleMobileAdsDemoScript.Instance.HideBanner();
+        }
     }
 
     void CloseAllCanvas()
@@ -384,7 +386,10 @@ public class PlayArea : MonoBehaviour
         Congratulations.Play("AlertOpen");
 
         PlayerPrefs.SetInt("Hard_Drive_Total_Cash", (PlayerPrefs.GetInt("Hard_Drive_Total_Cash") + Reward));
-        GoogleMobileAdsDemoScript.Instance.LogEvent("Success", "Level_" + PlayerPrefs.GetInt("Level"), "Level_Success", 1);
+        if (GoogleMobileAdsDemoScript.Instance != null)
+        {
+            GoogleMobileAdsDemoScript.Instance.LogEvent("Success", "Level_" + PlayerPrefs.GetInt("Level"), "Level_Success", 1);
+        }
 
         // Runs after the reward is paid, because LevelUp changes "Level" and the reward is indexed
         // by the current level.
@@ -415,7 +420,10 @@ public class PlayArea : MonoBehaviour
             Crashed.Play("AlertOpen");
             // The 0.2 s delay lets the crash alert start before the car is frozen.
             Invoke("TimeZero", 0.2f);
-            GoogleMobileAdsDemoScript.Instance.LogEvent("Failed", "Level_" + PlayerPrefs.GetInt("Level"), "Level_Failed", 1);
+            if (GoogleMobileAdsDemoScript.Instance != null)
+            {
+                GoogleMobileAdsDemoScript.Instance.LogEvent("Failed", "Level_" + PlayerPrefs.GetInt("Level"), "Level_Failed", 1);
+            }
 
             if (GoogleMobileAdsDemoScript.Instance != null)
             {
@@ -434,6 +442,8 @@ public class PlayArea : MonoBehaviour
 
 
 
+    bool levelRaised;
+
     void LevelUp()
     {
         int level = PlayerPrefs.GetInt("Level");
@@ -442,6 +452,7 @@ public class PlayArea : MonoBehaviour
         if (level < 45)
         {
             PlayerPrefs.SetInt("Level", level + 1);
+            levelRaised = true;
         }
 
         int mapNo = PlayerPrefs.GetInt("Map_Unlock");
@@ -469,6 +480,7 @@ public class PlayArea : MonoBehaviour
     public void ResumeClick()
     {
         ClickSound();
+        CancelInvoke("PauseGame");
         Time.timeScale = 1f;
         AudioListener.volume = 1f;
         Pause.Play("PauseClose");
@@ -539,10 +551,10 @@ public class PlayArea : MonoBehaviour
 
         int level = PlayerPrefs.GetInt("Level");
 
-        if (level < 45)
+        if (level < 45 || levelRaised)
         {
             // This lowers "Level" by one, presumably to undo the advance made after a win; at 45
-            // it is left unchanged.
+            // only when a win on 44 raised it there.
             PlayerPrefs.SetInt("Level", level - 1);
         }
 

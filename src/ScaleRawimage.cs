@@ -26,11 +26,11 @@ public class ScaleRawimage : MonoBehaviour
     {
         if (UI.pressing == true)
         {
-            // The clamps below pull back any overshoot from the last step; for example 0.25 − 0.1
-            // becomes 0.2.
+            // Each step stops at the bound before the scale is set; for example 0.25 − 0.1 becomes
+            // 0.2.
             if (input > 0.2f)
             {
-                input -= Time.deltaTime * sensitivity;
+                input = Mathf.Max(input - Time.deltaTime * sensitivity, 0.2f);
                 transform.localScale = new Vector3(1.5f, scaleY + input, 1.5f);
             }
         }
@@ -40,7 +40,7 @@ public class ScaleRawimage : MonoBehaviour
             // step.
             if (input < 0.49f)
             {
-                input += Time.deltaTime * gravity;
+                input = Mathf.Min(input + Time.deltaTime * gravity, 0.5f);
                 transform.localScale = new Vector3(1.5f, scaleY + input, 1.5f);
             }
         }

@@ -141,6 +141,8 @@ namespace UnityEngine
     {
         public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
         public static float Clamp01(float v) => Math.Clamp(v, 0, 1);
+        public static float Min(float a, float b) => Math.Min(a, b);
+        public static float Max(float a, float b) => Math.Max(a, b);
         public static float PingPong(float t, float length)
         {
             float r = t % (2 * length);

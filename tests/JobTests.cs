@@ -123,7 +123,7 @@ public class JobTests
         Do("wait 3.5");
         Assert.Equal((1, 1, 0, 3), (Pref("Map_Unlock"), Pref("Car_0Lock"), Cash, Pref("ShowAdd")));
         var reminder = Assert.Single(AndroidNotificationManager.Instance.scheduled);
-        Assert.Equal((84600, true, 86400), (reminder.time, reminder.repeating, reminder.repeatDelay));
+        Assert.Equal((86400, true, 86400), (reminder.time, reminder.repeating, reminder.repeatDelay));
         Assert.Contains("Analytics: tracking started", Log);
         Assert.Contains("AdMob: interstitial loaded", Log);
         Assert.Contains("Billing: connected, no purchase", Log);
@@ -352,6 +352,8 @@ public class JobTests
         Assert.Equal((0f, timer), (Time.timeScale, P.Timer.text));
         Do("click PlayArea.ResumeClick");
         Assert.Equal((1f, 1f, "PauseClose"), (AudioListener.volume, Time.timeScale, P.Pause.clip));
+        Do("click PlayArea.PauseClick", "wait 0.5", "click PlayArea.ResumeClick", "wait 1");
+        Assert.Equal(1f, Time.timeScale);
 
         Do("click PlayArea.CloseCongratsClick", "click PlayArea.CloseNoInternetClick", "click PlayArea.CloseCongratulationsClick", "click PlayArea.CloseFullVideoClick");
         Assert.All(new[] { P.Congrats, P.NoInternet, P.Congratulations, P.FullVideo }, alert => Assert.Equal("AlertClose", alert.clip));
