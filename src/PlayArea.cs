@@ -423,10 +423,6 @@ public class PlayArea : MonoBehaviour
             if (GoogleMobileAdsDemoScript.Instance != null)
             {
                 GoogleMobileAdsDemoScript.Instance.LogEvent("Failed", "Level_" + PlayerPrefs.GetInt("Level"), "Level_Failed", 1);
-            }
-
-            if (GoogleMobileAdsDemoScript.Instance != null)
-            {
                 GoogleMobileAdsDemoScript.Instance.Show_I();
             }
         }
